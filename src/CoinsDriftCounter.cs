@@ -10,6 +10,7 @@ using UnityEngine;
 
 		private MissionsManager missions;
 		private int currentHighestDrift;
+		private int currentCoin;
 
 		void Awake()
 		{
@@ -35,6 +36,12 @@ using UnityEngine;
 				if (ScoreDisplay)
 				{
 					ScoreDisplay.ScoreUpdate();
+				}
+				// Each drift coin plays the next coin effect in turn.
+				if (Coins.Length > 0)
+				{
+					Coins[currentCoin].CoinEffect();
+					currentCoin = (currentCoin + 1) % Coins.Length;
 				}
 			}
 		}

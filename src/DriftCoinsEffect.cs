@@ -24,6 +24,24 @@ public class DriftCoinsEffect : MonoBehaviour
 		{
 			Coin.Play();
 		}
+		if (CoinExplode)
+		{
+			StartCoroutine(ExplosionTween());
+		}
+	}
+	
+	/// <summary>
+	/// Grows the explosion from zero to ExplosionMax over ExplosionDuration, then hides it.
+	/// </summary>
+	IEnumerator ExplosionTween()
+	{
+		for (float elapsed = 0; elapsed < ExplosionDuration; elapsed += Time.deltaTime)
+		{
+			SpriteTween(Vector3.one * (ExplosionMax * elapsed / ExplosionDuration), null);
+			yield return null;
+		}
+		SpriteTween(Vector3.one * ExplosionMax, null);
+		TweenComplete();
 	}
 	
 	/// <summary>

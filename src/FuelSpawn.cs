@@ -84,20 +84,20 @@ public class FuelSpawn : MonoBehaviour
 	{
 		int arrayNumber = 0;
 		// With defaults, pickups 1–20 use the first 10 points, 21–50 the first 20, then all
-		// points.
+		// points. Picking the spot the canister already occupies picks again from the same tier,
+		// without counting the pickup again.
+		do
+		{
 		if(totalCollected <= easyTotal)
 			arrayNumber = UnityEngine.Random.Range(0, easySpawnPoints);
 		else if(totalCollected <= (easyTotal + mediumTotal))
 			arrayNumber = UnityEngine.Random.Range(0, mediumSpawnPoints);
 		else
 			arrayNumber = UnityEngine.Random.Range(0, SpawnPoints.Length);
+		}
+		while (FuelCanister.gameObject.transform.position == SpawnPoints[arrayNumber].transform.position);
 			
-		// Picking the spot the canister already occupies runs RespawnCanister again instead of
-		// leaving it in place.
-		if (FuelCanister.gameObject.transform.position == SpawnPoints[arrayNumber].transform.position)
-			RespawnCanister();
-		else
-			FuelCanister.gameObject.transform.position = SpawnPoints[arrayNumber].transform.position;
+		FuelCanister.gameObject.transform.position = SpawnPoints[arrayNumber].transform.position;
 	}	
 	else
 	{

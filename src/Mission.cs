@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public enum MissionActions {Collect, Race, Drift, Special, CarDestroy}
-public enum MissionGoals { PerMissionCoins, TotalCoins, TimeCrossed, YellowCars, RaceMaster, RaceVsAI, RaceBattle, PerRoundDrift, TotalDrift, NOS, Shield, Horn, Jump, Fire, Slow, Car }
+public enum MissionGoals { PerMissionCoins, TotalCoins, TimeCrossed, YellowCars, RaceMaster, RaceVsAI, RaceBattle, PerRoundDrift, TotalDrift, NOS, Shield, Horn, Jump, Fire, Slow, Car, DriftScore, Fuel }
 public enum MissionReward{ Gold}
 
 /// <summary>
