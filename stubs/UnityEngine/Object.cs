@@ -96,9 +96,10 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			bool was = activeInHierarchy;
+			GameObject[] wereActive = Tree().Where(g => g.activeInHierarchy).ToArray();
 			activeSelf = value;
 			if (was == activeInHierarchy) return;
-			foreach (GameObject g in Tree().Where(g => g.activeSelf))
+			foreach (GameObject g in value ? Tree().Where(g => g.activeInHierarchy).ToArray() : wereActive)
 				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
 				{
 					if (value) Engine.Wake(mb);
