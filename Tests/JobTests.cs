@@ -343,6 +343,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void ShareFromTheShareButtonPaysOnce()
 	{
+		CryptoPlayerPrefs.SetInt("ShareStarted", 1);
 		Play("menu", "login:Ann", "invite");
 		Assert.Equal(0, Gold);
 		Play("share");
