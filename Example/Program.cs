@@ -10,13 +10,14 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Scenes.Start();
-		foreach (string word in args.Length > 0 ? args : new[] { "wait:7" })
+		if (args.Length == 0) args = new[] { "wait:7" };
+		foreach (string word in args)
 		{
 			Engine.Print("> " + word);
 			try { Do(word); }
 			catch (NullReferenceException) { Engine.Print("'" + word + "' has nothing to act on in scene " + Application.loadedLevelName); }
 		}
-		State();
+		if (args[args.Length - 1] != "state") State();
 	}
 
 	static void Click(string button)
@@ -140,6 +141,7 @@ public static class Program
 				Show("facebook buttons", "login " + GameObject.Find("LoginButton").transform.localPosition + ", logged in " + GameObject.Find("LogoutButton").transform.localPosition);
 				Show("car stats lit", string.Join(" ", Array.ConvertAll(new[] { "Engine", "Tire", "Repair", "Gas" }, b => b + " " + Array.FindAll(Scenes.Get<DisplayBar>(b + "Bar").BarSprites, s => s.renderer.enabled).Length)));
 				Show("lock at", GameObject.Find("Lock").transform.localPosition);
+				Show("leaderboard avatars", string.Join(", ", Array.ConvertAll(new[] { 1, 2, 3, 4, 5 }, i => GameObject.Find("Leader" + i + "Avatar").renderer.material.mainTexture + "")));
 				break;
 		}
 	}

@@ -32,6 +32,7 @@ public static class Scenes
 		Engine.Scenes["MainMenu"] = MainMenu;
 		Engine.Scenes["L1"] = Stage;
 		Engine.Load("Splash");
+		Engine.Step();
 	}
 
 	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }

@@ -25,7 +25,6 @@ public class JobTests : GameTest
 	[Fact]
 	public void SplashShowsEachSpriteAloneThenLoads()
 	{
-		Engine.Step();
 		Assert.True(Shown("Logo1") && !Shown("Logo2"));
 		Engine.Run(3);
 		Assert.True(!Shown("Logo1") && Shown("Logo2"));
