@@ -253,7 +253,9 @@ public static class Scenes
 		Add<AudioSource>("Music").gameObject.AddComponent<Mute>();
 		Add<ExitGame>("Exit");
 		Add<TextMesh>("Arabic3D").gameObject.AddComponent<Fix3dTextCS>().text = "سلام 123";
-		Add<GUIText>("ArabicGUI").gameObject.AddComponent<FixGUITextCS>().text = "لا إله";
+		FixGUITextCS guiText = Add<GUIText>("ArabicGUI").gameObject.AddComponent<FixGUITextCS>();
+		guiText.text = "لا إلهَ";
+		guiText.tashkeel = false;
 		Add<GUIText>("ArabicExample").gameObject.AddComponent<SetArabicTextExample>().text = "مرحبا";
 		TextSlideEffect slide = Add<TextSlideEffect>("Slide");
 		slide.effectAnimation = slide.gameObject.AddComponent<Animation>();

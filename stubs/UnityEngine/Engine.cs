@@ -141,16 +141,16 @@ namespace UnityEngine
 			{
 				MethodInfo m = t.GetMethods(Any | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1);
 				if (m == null) continue;
-				Guard(() => m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null));
+				Guard(() => { m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null); return true; });
 				return true;
 			}
 			return false;
 		}
 
 		/// <summary>A script's exception is logged and the frame goes on, as in Unity.</summary>
-		static bool Guard(Func<object> run)
+		static bool Guard(Func<bool> run)
 		{
-			try { return !false.Equals(run()); }
+			try { return run(); }
 			catch (Exception e)
 			{
 				Exception inner = e is TargetInvocationException ? e.InnerException : e;
