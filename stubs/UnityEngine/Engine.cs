@@ -110,9 +110,9 @@ namespace UnityEngine
 				object wait = r.Item2.Current;
 				bool ready = wait is WaitForSeconds ? ((WaitForSeconds)wait).until <= Time.time
 					: wait is AsyncOperation ? ((AsyncOperation)wait).isDone : wait is WWW ? ((WWW)wait).isDone : true;
-				routines.Remove(r);
-				if (ready && r.Item1 && r.Item1.gameObject.activeInHierarchy) StartRoutine(r.Item1, r.Item2);
-				else if (r.Item1 && r.Item1.gameObject.activeInHierarchy) routines.Add(r);
+				bool alive = r.Item1 && r.Item1.gameObject.activeInHierarchy;
+				if (!alive || ready) routines.Remove(r);
+				if (alive && ready) StartRoutine(r.Item1, r.Item2);
 			}
 			keys.Clear();
 			if (pendingLevel == null) return false;
