@@ -194,6 +194,12 @@ public class JobTests : GameTest
 		Play("wait:5");
 		Assert.Equal(new Vector3(3000, 0, 0), At("RewardPopup"));
 		Assert.Equal(new[] { 0, 2, 3 }, new[] { 1, 2, 3 }.Select(i => PlayerPrefs.GetInt("Active" + i)));
+		MissionsRewarding rewarding = Get<MissionsRewarding>("MissionsRewarding");
+		rewarding.MissionRewardPopup = null;
+		CryptoPlayerPrefs.SetInt("Mission0", 1);
+		rewarding.DoReward();
+		Play("wait:0.1");
+		Assert.Equal(new[] { 2, 3 }, new[] { 1, 2 }.Select(i => PlayerPrefs.GetInt("Active" + i)));
 	}
 
 	[Fact]

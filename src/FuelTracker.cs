@@ -22,8 +22,9 @@ public class FuelTracker : MonoBehaviour {
 		}
 		else
 		{
-			// Points behind the camera project mirrored; negating puts them on the correct side.
-			if(pos.z < 0)             pos *= -1;
+			// Points behind the camera project mirrored; mirroring them through the screen centre
+			// puts them on the correct side.
+			if(pos.z < 0)             pos = screenMiddle * 2f - pos;
 			
 			pos = pos - screenMiddle;
 			var slope = pos.y / pos.x;

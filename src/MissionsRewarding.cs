@@ -56,7 +56,10 @@ public class MissionsRewarding : MonoBehaviour {
 		}
 
 		// After the loop, slots are reassigned so finished missions are replaced by new ones.
-		MissionRewardPopup.localPosition = HideObject;
+		if ( MissionRewardPopup ) 
+		{
+			MissionRewardPopup.localPosition = HideObject;
+		}
 		missionManager.MissionsStart ();
 	}
 }

@@ -8,7 +8,10 @@ public class OpenLink : MonoBehaviour {
 
 	void GoToLink () 
 	{
-		linkTo = androidLink;
+		if( Application.platform == RuntimePlatform.Android && androidLink != string.Empty )
+		{
+			linkTo = androidLink;
+		}
 		Application.OpenURL(linkTo);
 	}
 

@@ -103,6 +103,8 @@ namespace UnityEngine
 
 	public enum KeyCode { Escape = 27 }
 
+	public enum RuntimePlatform { IPhonePlayer, Android }
+
 	public static class Input
 	{
 		public static bool GetKeyDown(KeyCode key) { return Engine.keys.Contains(key); }
@@ -131,6 +133,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName;
+		/// <summary>The host plays the game as an Android device.</summary>
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 
 		public static void LoadLevel(string name) { LoadLevelAsync(name); }
 
