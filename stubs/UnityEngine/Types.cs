@@ -103,7 +103,7 @@ namespace UnityEngine
 
 	public enum KeyCode { Escape = 27 }
 
-	public enum RuntimePlatform { IPhonePlayer, Android }
+	public enum RuntimePlatform { Android }
 
 	public static class Input
 	{
