@@ -70,7 +70,7 @@ public class LeaderBoardPlayer : MonoBehaviour {
 		else
 		{
 			// The avatar is applied only when no download error was reported.
-			avatar.renderer.material.mainTexture = www.texture as Texture;
+			avatar.renderer.material.mainTexture = www.texture;
 		}
 	}
 }

@@ -86,8 +86,7 @@ public class MissionsManager : MonoBehaviour {
 			{
 				if (PlayerPrefs.HasKey ("Active" + i)) 
 				{
-					int missionID = 0;
-					missionID = PlayerPrefs.GetInt ("Active" + i);
+					int missionID = PlayerPrefs.GetInt ("Active" + i);
 
 					// Skips slot IDs outside the current mission array.
 					if(missionID < missions.Length)

@@ -8,7 +8,7 @@ public class RepairPickUp : MonoBehaviour
 	
 	void OnTriggerEnter(Collider other)
 	{
-		if ((RepairCollected != null)) RepairCollected();
+		if (RepairCollected != null) RepairCollected();
 		// Deactivated after one pickup; any collider triggers it, with no tag check.
 		gameObject.SetActive(false);
 	}
