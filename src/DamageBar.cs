@@ -36,7 +36,7 @@ public class DamageBar : MonoBehaviour {
 		
 		for (int i = 1; i < DamageBarDisplay.Length; i++) 
 		{
-			DamageBarDisplay [i] = Instantiate (DamageSlice, new Vector3 (0, 0, 0), Quaternion.identity) as tk2dSprite;
+			DamageBarDisplay [i] = Instantiate (DamageSlice, Vector3.zero, Quaternion.identity) as tk2dSprite;
 			DamageBarDisplay [i].transform.parent = HoldingBar;
 			// Each copy sits DisplaySpace to the left of the previous one. With the default 25,
 			// copies sit at x-25, x-50 and so on from the first bar.
