@@ -211,12 +211,12 @@ public class facebookMain : MonoBehaviour {
 
 	public void DisplayLeaderBoard ()
 	{
-		string id = "YOUR_FACEBOOK_APP_ID";
-		string appId = id + "/scores";
+		string appId = "YOUR_FACEBOOK_APP_ID";
+		string scoresPath = appId + "/scores";
 
 		if (isLoggedIn) 
 		{
-			Facebook.instance.graphRequest( appId ,HTTPVerb.GET, LeaderBoard );
+			Facebook.instance.graphRequest( scoresPath ,HTTPVerb.GET, LeaderBoard );
 		} else 
 		{
 			UserLogin();
